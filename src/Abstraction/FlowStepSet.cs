@@ -37,8 +37,11 @@ namespace CalbeTia.Flow.Abstraction
         /// <returns>加入的新步骤</returns>
         public FlowStep Add(FlowStep step)
         {
-            // A null step fails here with a NullReferenceException on StepId, before the null
-            // check in the overload below runs.
+            if (step == null)
+            {
+                throw new ArgumentNullException(nameof(step));
+            }
+
             return Add(step.StepId, step);
         }
 
