@@ -19,11 +19,6 @@ steps.Add(new SequenceStep("confirm", (ctx, ct) =>
 var flow = new SequenceFlow("order", steps, "receive");
 var amount = new DefaultTargetObjectConverter<long>();
 
-if (args.Length == 0)
-{
-    Console.WriteLine("用法: dotnet run --project example -- 120 80");
-}
-
 foreach (var arg in args)
 {
     var flowId = "order-" + arg;
