@@ -22,7 +22,7 @@ namespace CalbeTia.Flow.Abstraction
         #region // 公开接口 - 可被外部调用。
 
         /// <summary>
-        /// 获取内部工作流状态 -- 请仅在真正需要的时候使用，以免破多内部逻辑
+        /// 获取内部工作流状态 -- 请仅在真正需要的时候使用，以免破坏内部逻辑
         /// </summary>
         /// <param name="flowId"></param>
         /// <returns></returns>
